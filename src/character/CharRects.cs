@@ -6,7 +6,7 @@ using ProjectFight.TextureSheet;
 using xCharEdit.Character;
 using Microsoft.Xna.Framework.Graphics;
 using SheetEdit.TextureSheet;
-using ProjectTower.SpriteTools;
+using static ProjectTower.SpriteTools;
 
 namespace ProjectFight.character {
     /// <summary>

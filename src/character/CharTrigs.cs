@@ -2,7 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using xCharEdit.Character;
 using ProjectFight.particles;
-using ProjectTower.SpriteTools;
+using static ProjectTower.SpriteTools;
 
 namespace ProjectFight.character {
     /// <summary>

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Content;
 using ProjectFight.character.def;
 using ProjectFight.TextureSheet;
 using ProjectFight.particles;
-using ProjectFight.level;
 using xCharEdit;
 #endregion
 
@@ -73,6 +72,10 @@ namespace ProjectFight.character
         public int face;
         public const int FACE_RIGHT = 1;
         public const int FACE_LEFT = 0;
+        public const int S_FACELEFT = FACE_LEFT;
+        public const int S_FACERIGHT = FACE_RIGHT;
+        public const int S_STATE_STANDING = STATE_GROUND;
+        public const int S_STATE_JUMPING = STATE_AIR;
         public float scale;
         public bool exists;
         public float hp;
@@ -109,6 +112,7 @@ namespace ProjectFight.character
             this.face = face;
             this.defIdx = defIdx;
             this.hp = this.maxHP;
+            dyingFrame = 0f;
             //Find the character definition defIdx
             xCharEdit.Character.CharDef def = CharDefMgr.charDefList[defIdx];
             //Get reference indexes of all textures used
@@ -137,6 +141,7 @@ namespace ProjectFight.character
         /// <param name="frameTime">Time elapsed since the last frame.</param>
         internal void Update(float frameTime) {
             keys.Update(gamepadIdx);
+            script.UpdateGotos(this, keys);
             //Run character's update
             update.Update(frameTime);
             //Run the animator

@@ -2,7 +2,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -33,23 +32,23 @@ namespace ProjectFight.particles
 		/// </summary>
 		public const int TOTAL_PARTICLES = 0x0b;
 		
-		public static particles.particles.BaseParticle[] particle;
+		public static ProjectFight.particles.particles.BaseParticle[] particle;
 		
 		public static void Init()
 		{
-			particle = new particles.particles.BaseParticle[TOTAL_PARTICLES];
+			particle = new ProjectFight.particles.particles.BaseParticle[TOTAL_PARTICLES];
 			
-			particle[SMOKE]				= new particles.particles.pyro.Smoke();
-			particle[HIT]				= new particles.particles.hit.Hit();
-			particle[BLOOD_SPRAY]		= new particles.particles.gore.BloodSpray();
-			particle[BUST]				= new particles.particles.debris.Bust();
-			particle[BLOOD_DRIPS]		= new particles.particles.gore.BloodDrips();
-			particle[BLOOD_POOL]		= new particles.particles.gore.BloodPool();
-			particle[BLOOD_JET]			= new particles.particles.gore.BloodJet();
-			particle[BLOOD_JET_REFRACT]	= new particles.particles.gore.BloodJetRefract();
-			particle[SKULL_BIT]			= new particles.particles.gore.SkullBit();
-			particle[HIT_BIT]			= new particles.particles.gore.HitBit();
-			particle[BLOOD_CLOUD]		= new particles.particles.gore.BloodCloud();
+			particle[SMOKE]				= new ProjectFight.particles.particles.pyro.Smoke();
+			particle[HIT]				= new ProjectFight.particles.particles.hit.Hit();
+			particle[BLOOD_SPRAY]		= new ProjectFight.particles.particles.gore.BloodSpray();
+			particle[BUST]				= new ProjectFight.particles.particles.debris.Bust();
+			particle[BLOOD_DRIPS]		= new ProjectFight.particles.particles.gore.BloodDrips();
+			particle[BLOOD_POOL]		= new ProjectFight.particles.particles.gore.BloodPool();
+			particle[BLOOD_JET]			= new ProjectFight.particles.particles.gore.BloodJet();
+			particle[BLOOD_JET_REFRACT]	= new ProjectFight.particles.particles.gore.BloodJetRefract();
+			particle[SKULL_BIT]			= new ProjectFight.particles.particles.gore.SkullBit();
+			particle[HIT_BIT]			= new ProjectFight.particles.particles.gore.HitBit();
+			particle[BLOOD_CLOUD]		= new ProjectFight.particles.particles.gore.BloodCloud();
 		}
 	}
 }

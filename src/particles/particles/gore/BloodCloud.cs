@@ -3,12 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 using ProjectTower;
 using ProjectFight;
 using ProjectFight.audio;
-using ProjectFight.audio.sound;
 using ProjectFight.TextureSheet;
-using ProjectFight.subobjects;
-using ProjectFight.weapons;
-using ProjectFight.actors;
-using ProjectFight.actors.animations;
 using ProjectFight.background;
 using ProjectFight.particles;
 

@@ -1,0 +1,12 @@
+using ProjectFight.config;
+
+namespace ProjectFight {
+    public static class Program {
+        static void Main() {
+            using (Game1 game = new Game1()) {
+                game.Run();
+            }
+            ConfigMgr.Write();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalvitixWin.chars.script {
+    public class ScriptCommand {
+        public int command;
+        public int iParam;
+        public string sParam;
+    }
+}
