@@ -4,7 +4,7 @@ cd "$(dirname "$0")"
 mkdir -p gfx
 img() { convert -size "$2" "xc:$3" "gfx/$1.png"; }
 img bg 64x64 '#b8c0d0'
-convert -size 3200x1400 xc:'#8a8278' -size 3200x200 xc:'#d8d0c0' -append gfx/fore.png
+convert -size 5120x1400 xc:'#8a8278' -size 5120x200 xc:'#d8d0c0' -append gfx/fore.png
 img particles 256x256 white
 while read n c d; do img "$n" 512x512 "$c"; img "${n}_dmg" 512x512 "$d"; done <<L
 blueguy #3050c0 #301878
