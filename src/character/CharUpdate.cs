@@ -56,10 +56,13 @@ namespace ProjectFight.character {
                             c.state = Character.S_STATE_STANDING;
                             switch (c.anim.animName) {
                                 case "smashed": {
-                                        // A smashed fighter keeps its animation when landing; any
-                                        // other animation plays "land" with a footstep. Both keep
-                                        // 30% of horizontal speed.
+                                        // A smashed fighter keeps its animation when landing, and a
+                                        // dying one its death; any other animation plays "land" with
+                                        // a footstep. All keep 30% of horizontal speed.
                                         c.anim.SetAnimation("smashed", true, false);
+                                        c.traj.X *= 0.3f;
+                                    } break;
+                                case "death": {
                                         c.traj.X *= 0.3f;
                                     } break;
 

@@ -40,6 +40,21 @@ namespace ProjectFight.Tests {
         }
 
         [Fact]
+        public void AFighterKilledInTheAirLandsDead() {
+            GameFixture.NewFight();
+            Character victim = CharMgr.character[1];
+            victim.SetJump(900);
+            victim.Update(Game1.frameTime);
+            victim.hp = 1f;
+            Contact(victim, Vector2.Zero, Triggers.TRIGGER_BUMP);
+            for (int i = 0; i < 120 && victim.state == Character.STATE_AIR; i++) {
+                victim.Update(Game1.frameTime);
+            }
+            Assert.Equal(Character.STATE_GROUND, victim.state);
+            Assert.Equal("death", victim.anim.animName);
+        }
+
+        [Fact]
         public void AContactMissesOutOfReachEtherealOrOnTheAttacker() {
             GameFixture.NewFight();
             Character attacker = CharMgr.character[0];
