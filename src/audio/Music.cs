@@ -51,8 +51,12 @@ namespace ProjectFight.audio {
                     // The switch only happens once volume reaches zero, so the new cue always
                     // starts silent and then fades in.
                     currentTrack = nextTrack;
-                    if (musicCue == null) {
-                        // If nextTrack is -1 this indexes trackName with -1 and throws.
+                    if (currentTrack == -1) {
+                        // No track: the old cue is stopped and dropped.
+                        musicCue?.Stop(AudioStopOptions.Immediate);
+                        musicCue = null;
+                    }
+                    else if (musicCue == null) {
                         musicCue = musicSound.GetCue(trackName[currentTrack]);
                         musicCue.Play();
                     }

@@ -1,5 +1,6 @@
 using System.IO;
 using Microsoft.Xna.Framework.Audio;
+using ProjectFight.audio;
 using ProjectFight.config;
 using ProjectFight.director;
 using ProjectFight.menu;
@@ -71,6 +72,16 @@ namespace ProjectFight.Tests {
             Assert.Equal("cheese", music.GetCue("cheese").Name);
             Assert.Equal("fortress", music.GetCue("fortress").Name);
             Assert.Equal("Music", engine.GetCategory("Music").Name);
+
+            // A state with no track fades the music out and stops it.
+            int state = GameStateManager.state;
+            Game1.frameTime = 2f;
+            foreach (int s in new[] { GameStateManager.STATE_MENU, GameStateManager.STATE_LOADING, GameStateManager.STATE_MENU }) {
+                GameStateManager.state = s;
+                Music.Update();
+                Music.Update();
+            }
+            GameStateManager.state = state;
         }
 
         [Fact]
