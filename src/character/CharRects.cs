@@ -80,7 +80,7 @@ namespace ProjectFight.character {
                     Vector2 sca = f.part[i].scaling * scale;
 
                     //reverse the rotation and x 
-                    if (face == Character.S_FACELEFT)
+                    if (face == Character.FACE_LEFT)
                     {
                         rot = -rot;
                         // Mirrors the part across the character origin: an x of 10 at scale 2 ends
@@ -90,11 +90,11 @@ namespace ProjectFight.character {
 
                     bool flip = false;
 
-                    if (face == Character.S_FACELEFT && f.part[i].flip == 0)
+                    if (face == Character.FACE_LEFT && f.part[i].flip == 0)
                     {
                         flip = true;
                     }
-                    if (face == Character.S_FACERIGHT && f.part[i].flip == 1)
+                    if (face == Character.FACE_RIGHT && f.part[i].flip == 1)
                     {
                         flip = true;
                     }
@@ -115,7 +115,7 @@ namespace ProjectFight.character {
                             // to 1 so the lerp stays between the two frames.
                             float progress = c.anim.frame / kf.duration; //this delta is the progress, this is where we inter-change areas
 
-                            if (face == Character.S_FACELEFT)
+                            if (face == Character.FACE_LEFT)
                             { //face flipping controls
                                 r1 = -r1;
                                 r2 = -r2;
@@ -201,8 +201,8 @@ namespace ProjectFight.character {
                     nextFrame = 0;
                 }
             }
-            // Passes 1 - face; CharTrigs mirrors on S_FACERIGHT while this Update mirrors on
-            // S_FACELEFT, so the inversion keeps both consistent.
+            // Passes 1 - face; CharTrigs mirrors on FACE_RIGHT while this Update mirrors on
+            // FACE_LEFT, so the inversion keeps both consistent.
             Update(cDef, 1 - c.face, c.scale, nextFrame, nextFrameIdx);
         }
     }

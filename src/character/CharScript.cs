@@ -234,7 +234,7 @@ namespace ProjectFight.character {
                         case 4:
                             // The impulse is forward relative to facing. Charge scales it by 1 +
                             // charge*15, so a full charge of 1 makes a 100 impulse into 1600.
-                            if (c.face == Character.S_FACERIGHT) {
+                            if (c.face == Character.FACE_RIGHT) {
                                 c.traj.X = scriptCommand.iParam;
                             } else {
                                 c.traj.X = scriptCommand.iParam * -1f; 
@@ -246,8 +246,8 @@ namespace ProjectFight.character {
                         case 58:
                             // Same forward impulse as command 4, but it applies only while
                             // standing.
-                            if (c.state == Character.S_STATE_STANDING) {
-                                if (c.face == Character.S_FACERIGHT)
+                            if (c.state == Character.STATE_GROUND) {
+                                if (c.face == Character.FACE_RIGHT)
                                 {
                                     c.traj.X = scriptCommand.iParam;
                                 }
@@ -264,7 +264,7 @@ namespace ProjectFight.character {
                         case 5:
                             // The sign is the opposite of command 4, so a positive parameter
                             // pushes the fighter backward.
-                            if (c.face == Character.S_FACELEFT) {
+                            if (c.face == Character.FACE_LEFT) {
                                 c.traj.X = scriptCommand.iParam;
                             } else {
                                 c.traj.X = scriptCommand.iParam * -1; 

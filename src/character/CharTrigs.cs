@@ -68,7 +68,7 @@ namespace ProjectFight.character {
                         Vector2 sca = p.scaling * scale;
 
                         //reverse the rotation and x 
-                        if (face == Character.S_FACERIGHT)
+                        if (face == Character.FACE_RIGHT)
                         {
                             rot = -rot;
                             pos.X -= (p.location.X * scale) * 2;
@@ -83,7 +83,7 @@ namespace ProjectFight.character {
                                 Vector2 pos2 = new Vector2(nf.part[i].location.X * scale, nf.part[i].location.Y * scale) + loc;
                                 Vector2 sca2 = nf.part[i].scaling * scale;
 
-                                if (face == Character.S_FACERIGHT)
+                                if (face == Character.FACE_RIGHT)
                                 { //face flipping controls
                                     r2 = -r2;
                                     pos2.X -= (nf.part[i].location.X * scale) * 2;

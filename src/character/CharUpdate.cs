@@ -29,7 +29,7 @@ namespace ProjectFight.character {
             switch (c.state) {
                 default:
                     break;
-                case Character.S_STATE_STANDING: {
+                case Character.STATE_GROUND: {
 
                         // Standing friction decays speed by 800 per second and clamps at zero, so
                         // it never overshoots past stopped.
@@ -46,14 +46,14 @@ namespace ProjectFight.character {
                             }
                         }
                     } break;
-                case Character.S_STATE_JUMPING: {
+                case Character.STATE_AIR: {
                         // Gravity is 3500 per second squared. Y grows downward and ground is at 0,
                         // so landing means Y went above 0.
                         c.traj.Y += Game1.frameTime * 3500;
                         c.loc.Y += Game1.frameTime * c.traj.Y;
                         if (c.loc.Y > 0) {
                             c.loc.Y = 0;
-                            c.state = Character.S_STATE_STANDING;
+                            c.state = Character.STATE_GROUND;
                             switch (c.anim.animName) {
                                 case "smashed": {
                                         // A smashed fighter keeps its animation when landing, and a
@@ -90,7 +90,7 @@ namespace ProjectFight.character {
                     {
                         // Pushes the fighter away from the way they face at 65% of walk speed,
                         // about 110.5 per second.
-                        c.traj.X = addSpeed * -0.65f * ((c.face == Character.S_FACELEFT) ? -1 : 1);
+                        c.traj.X = addSpeed * -0.65f * ((c.face == Character.FACE_LEFT) ? -1 : 1);
                     } break;
                 case "idle":
                 case "adv":
@@ -108,7 +108,7 @@ namespace ProjectFight.character {
                             if (c.keys.keyRight) {
                                 c.traj.X = addSpeed;
                             }
-                            if (c.keys.keyLeft && c.face == Character.S_FACELEFT || c.keys.keyRight && c.face == Character.S_FACERIGHT) {
+                            if (c.keys.keyLeft && c.face == Character.FACE_LEFT || c.keys.keyRight && c.face == Character.FACE_RIGHT) {
                                 switch (c.anim.animName) {
                                     case "idle":
                                     case "advend": {
@@ -121,7 +121,7 @@ namespace ProjectFight.character {
                                         } break;
                                 }
                             }
-                            if (c.keys.keyLeft && c.face == Character.S_FACERIGHT || c.keys.keyRight && c.face == Character.S_FACELEFT) {
+                            if (c.keys.keyLeft && c.face == Character.FACE_RIGHT || c.keys.keyRight && c.face == Character.FACE_LEFT) {
                                 switch (c.anim.animName) {
                                     case "idle":
                                     case "retend":
@@ -173,7 +173,7 @@ namespace ProjectFight.character {
                             //this is for direction
 
 
-                            if (c.face == Character.S_FACELEFT) {
+                            if (c.face == Character.FACE_LEFT) {
                                 if (c.keys.keyLeft) {
                                     c.anim.SetAnimation("foredart");
                                 }

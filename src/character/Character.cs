@@ -72,10 +72,6 @@ namespace ProjectFight.character
         public int face;
         public const int FACE_RIGHT = 1;
         public const int FACE_LEFT = 0;
-        public const int S_FACELEFT = FACE_LEFT;
-        public const int S_FACERIGHT = FACE_RIGHT;
-        public const int S_STATE_STANDING = STATE_GROUND;
-        public const int S_STATE_JUMPING = STATE_AIR;
         public float scale;
         public bool exists;
         public float hp;
