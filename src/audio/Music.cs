@@ -17,9 +17,9 @@ namespace ProjectFight.audio {
         static AudioCategory musicCategory;
 
         public static void Init(AudioEngine engine) {
-            trackName = new string[2];
-            trackName[0] = "cheese";
-            trackName[1] = "fortress";
+            trackName = new string[TOTAL_TRACKS];
+            trackName[TRACK_CHEESE] = "cheese";
+            trackName[TRACK_FORTRESS] = "fortress";
 
             currentTrack = -1;
 
@@ -30,14 +30,14 @@ namespace ProjectFight.audio {
         }
 
         public static void Update() {
-            // Any game state other than 1 or 2 leaves this at -1, which means no track.
+            // Any game state other than menu or playing leaves this at -1, which means no track.
             int nextTrack = -1;
             switch (GameStateManager.state) {
-                case 2: {
+                case GameStateManager.STATE_MENU: {
                         nextTrack = TRACK_CHEESE;
                         break;
                     }
-                case 1: {
+                case GameStateManager.STATE_PLAYING: {
                         nextTrack = TRACK_FORTRESS;
                         break;
                     }

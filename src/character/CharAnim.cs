@@ -125,9 +125,9 @@ namespace ProjectFight.character
                 frame -= kf.duration;
 
                 //reset the charge mode
-                if (c.script.chargeMode != 0)
+                if (c.script.chargeMode != CharScript.CHARGE_NONE)
                 {
-                    c.script.chargeMode = 0;
+                    c.script.chargeMode = CharScript.CHARGE_NONE;
                 }
                 // The script for keyframe 0 is run by SetAnimation when the animation starts, so
                 // it is not run again here; clearScriptQueue is always false in this method.
@@ -251,9 +251,9 @@ namespace ProjectFight.character
             c.trigs.torsoAngle = 0f;
             c.trigs.torsoGoalAngle = 0f;
 
-            if (c.script.chargeMode != 0)
+            if (c.script.chargeMode != CharScript.CHARGE_NONE)
 			{
-				c.script.chargeMode = 0;
+				c.script.chargeMode = CharScript.CHARGE_NONE;
                 c.script.chargeVal = 0f;
 			}
 			friction = true;

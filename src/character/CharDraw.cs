@@ -289,21 +289,21 @@ namespace ProjectFight.character
                         
                         // Normalises both rotations into [0, 2pi] in the shared frame data, so
                         // LerpRotation starts from comparable angles; these writes persist.
-                        while (frame.part[i].rotation > 6.2831855f)
+                        while (frame.part[i].rotation > MathHelper.TwoPi)
                         {
-                            frame.part[i].rotation -= 6.2831855f;
+                            frame.part[i].rotation -= MathHelper.TwoPi;
                         }
                         while (frame.part[i].rotation < 0)
                         {
-                            frame.part[i].rotation += 6.2831855f;
+                            frame.part[i].rotation += MathHelper.TwoPi;
                         }
-                        while (otherFrame.part[i].rotation > 6.2831855f)
+                        while (otherFrame.part[i].rotation > MathHelper.TwoPi)
                         {
-                            otherFrame.part[i].rotation -= 6.2831855f;
+                            otherFrame.part[i].rotation -= MathHelper.TwoPi;
                         }
                         while (otherFrame.part[i].rotation < 0)
                         {
-                            otherFrame.part[i].rotation += 6.2831855f;
+                            otherFrame.part[i].rotation += MathHelper.TwoPi;
                         }
 
                         float rot1 = frame.part[i].rotation;

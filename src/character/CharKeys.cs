@@ -236,13 +236,13 @@ namespace ProjectFight.character
 			}
 
             int keyCode = -1;
-            // Left while facing 0 or right while facing 1 counts as toward; down beats both as it
-            // is checked last.
-            if ((bumpPress && c.face == 1) || (attackPress && c.face == 0))
+            // Left while facing left or right while facing right counts as toward; down beats both
+            // as it is checked last.
+            if ((bumpPress && c.face == Character.FACE_RIGHT) || (attackPress && c.face == Character.FACE_LEFT))
             {
                 keyCode = KEY_TOWARD;
             }
-            if ((bumpPress && c.face == 0) || (attackPress && c.face == 1))
+            if ((bumpPress && c.face == Character.FACE_LEFT) || (attackPress && c.face == Character.FACE_RIGHT))
             {
                 keyCode = KEY_AWAY;
             }

@@ -102,8 +102,7 @@ namespace ProjectFight.character {
         /// this is done when gotoframeing happens
         /// </summary>
         public void ClearGotos() {
-            // Zero here is GOTOKEY_NONE, so no branch fires until a new key press is resolved.
-            lastKey = 0;
+            lastKey = GOTOKEY_NONE;
             for (int a = 0; a < gotos.Length; a++) {
                 gotos[a] = -1;
             }

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
+using xCharEdit;
 using xCharEdit.Character;
 using ProjectFight.particles;
 using static ProjectTower.SpriteTools;
@@ -34,7 +35,7 @@ namespace ProjectFight.character {
         }
 
         /// <summary>
-        /// When continuous, only trigger types 3 and 7 fire. They are interpolated toward frame
+        /// When continuous, only drips and spray triggers fire. They are interpolated toward frame
         /// next by prog.
         /// </summary>
         public void UpdateTrigs(Vector2 loc, float scale, int face, int frameIdx,Character c, int ID, bool continuous,
@@ -52,8 +53,8 @@ namespace ProjectFight.character {
                     doTrig = false;
 
                     // Trigger parts encode their type as idx - 1000.
-                    int a = p.idx - 1000;
-                    if (a == 3 || a == 7)
+                    int type = p.idx - 1000;
+                    if (type == Triggers.TRIGGER_DRIPS || type == Triggers.TRIGGER_SPRAY)
                     {
                         doTrig = true;
                     }
@@ -107,72 +108,72 @@ namespace ProjectFight.character {
                         traj = ParticleManager.GetTrajFromFaceRot(face, rot) * (sca.X);
 
                         switch (type) {
-                            case 0:
+                            case Triggers.TRIGGER_STEP:
                                 ProjectFight.audio.Sound.PlaySnd("footstep");
                                 break;
-                            case 1:
+                            case Triggers.TRIGGER_SLAM_MAIN:
                                 {
-                                    ParticleManager.AddAdditiveParticle(1, pos, traj, 1f, rot,
+                                    ParticleManager.AddAdditiveParticle(ParticleCatalog.HIT, pos, traj, 1f, rot,
                                   type, c.ID);
                                 } break;
-                            case 2:
+                            case Triggers.TRIGGER_SLAM_BIT:
                                 {
-                                    ParticleManager.AddAdditiveParticle(1, pos, traj, 1f, rot,
+                                    ParticleManager.AddAdditiveParticle(ParticleCatalog.HIT, pos, traj, 1f, rot,
                                     type, c.ID);
                                 } break;
-                            case 4: {
-                                ParticleManager.AddNormalParticle(3, pos, traj, 1f, rot,
+                            case Triggers.TRIGGER_DROP_BUST: {
+                                ParticleManager.AddNormalParticle(ParticleCatalog.BUST, pos, traj, 1f, rot,
                                 c.draw.weapTexIdx, c.ID);
                                     } break;
-                            case 5:
+                            case Triggers.TRIGGER_BUMP:
                                 {
-                                    ParticleManager.AddAdditiveParticle(1, pos, traj, 1f, rot,
+                                    ParticleManager.AddAdditiveParticle(ParticleCatalog.HIT, pos, traj, 1f, rot,
                                     type, c.ID);
                                 } break;
-                            case 6:
+                            case Triggers.TRIGGER_KICK:
                                 {
-                                    ParticleManager.AddAdditiveParticle(1, pos, traj, 1f, rot,
+                                    ParticleManager.AddAdditiveParticle(ParticleCatalog.HIT, pos, traj, 1f, rot,
                                     type, c.ID);
                                 } break;
-                            case 3:
+                            case Triggers.TRIGGER_DRIPS:
                                 {
-                                    ParticleManager.AddSubtractiveParticle(4, pos, new Vector2(), ProjectTower.Rand.GetRandomFloat(0.25f, 0.7f), 0, -1, c.ID);
+                                    ParticleManager.AddSubtractiveParticle(ParticleCatalog.BLOOD_DRIPS, pos, new Vector2(), ProjectTower.Rand.GetRandomFloat(0.25f, 0.7f), 0, -1, c.ID);
                                 } break;
-                            case 7:
+                            case Triggers.TRIGGER_SPRAY:
                                 {
-                                    ProjectFight.audio.Sound.PlaySpre(0);
+                                    ProjectFight.audio.Sound.PlaySpre(ProjectFight.audio.Sound.SPRE_SPRAY);
 
                                     //debris
                                     if (ProjectTower.Rand.CoinToss(0.5f)) {
                                         // The cosine term sways between 0.5 and 1.0 over trigDelta
                                         // and varies per part by i, so debris fans out. The Y axis
                                         // is flipped.
-                                        ParticleManager.AddSubtractiveParticle(6, pos, traj * (float)(((Math.Cos(c.trigs.trigDelta * 4 + i)) * 0.25f + 0.75f)) * (new Vector2(1, -1) * 32), ProjectTower.Rand.GetRandomFloat(0.25f, 0.7f), 0, -1, c.ID);
+                                        ParticleManager.AddSubtractiveParticle(ParticleCatalog.BLOOD_JET, pos, traj * (float)(((Math.Cos(c.trigs.trigDelta * 4 + i)) * 0.25f + 0.75f)) * (new Vector2(1, -1) * 32), ProjectTower.Rand.GetRandomFloat(0.25f, 0.7f), 0, -1, c.ID);
                                     }
                                     else {
-                                        ParticleManager.AddBackRefractParticle(7, pos, traj * (float)(((Math.Cos(c.trigs.trigDelta * 4 + i)) * 0.25f + 0.75f)) * (new Vector2(1, -1) * 32), ProjectTower.Rand.GetRandomFloat(0.25f, 0.7f), 0, -1, c.ID);
+                                        ParticleManager.AddBackRefractParticle(ParticleCatalog.BLOOD_JET_REFRACT, pos, traj * (float)(((Math.Cos(c.trigs.trigDelta * 4 + i)) * 0.25f + 0.75f)) * (new Vector2(1, -1) * 32), ProjectTower.Rand.GetRandomFloat(0.25f, 0.7f), 0, -1, c.ID);
                                     }
 
                                     if (ProjectTower.Rand.CoinToss(0.1f)) {
-                                        ParticleManager.AddNormalParticle(10, pos, traj * (float)(((Math.Cos(c.trigs.trigDelta * 4 + i)) * 0.25f + 0.75f)) * (new Vector2(1, -1) * 32), ProjectTower.Rand.GetRandomFloat(0.25f, 1.5f), 0, -1, c.ID);
+                                        ParticleManager.AddNormalParticle(ParticleCatalog.BLOOD_CLOUD, pos, traj * (float)(((Math.Cos(c.trigs.trigDelta * 4 + i)) * 0.25f + 0.75f)) * (new Vector2(1, -1) * 32), ProjectTower.Rand.GetRandomFloat(0.25f, 1.5f), 0, -1, c.ID);
                                     }
 
 
                                 } break;
-                            case 8:
+                            case Triggers.TRIGGER_HEAD_SPLOSION:
                                 {
 
                                     // This burst is a 64-particle radial spray. Every fourth
                                     // particle also adds a refraction particle, 16 in all.
                                     for (int a = 0; a < 64; a++) {
-                                        float dir = ProjectTower.Rand.GetRandomFloat(0, (float)Math.PI * 2);
+                                        float dir = ProjectTower.Rand.GetRandomFloat(0, MathHelper.TwoPi);
                                         float len = ProjectTower.Rand.GetRandomFloat(500, 1500);
                                         Vector2 traj2 = new Vector2((float)Math.Cos(dir), (float)Math.Sin(dir)) * len;
 
-                                        ParticleManager.AddNormalParticle(8, pos + traj2 * 0.02f, traj2, ProjectTower.Rand.GetRandomFloat(0.25f, 0.5f), dir, -1, c.ID);
+                                        ParticleManager.AddNormalParticle(ParticleCatalog.SKULL_BIT, pos + traj2 * 0.02f, traj2, ProjectTower.Rand.GetRandomFloat(0.25f, 0.5f), dir, -1, c.ID);
 
                                         if (a % 4 == 0) {
-                                            ParticleManager.AddBackRefractParticle(2, pos + traj2 * 0.02f, traj2 * 0.5f, ProjectTower.Rand.GetRandomFloat(1f, 2f), dir, -1, -1);
+                                            ParticleManager.AddBackRefractParticle(ParticleCatalog.BLOOD_SPRAY, pos + traj2 * 0.02f, traj2 * 0.5f, ProjectTower.Rand.GetRandomFloat(1f, 2f), dir, -1, -1);
                                         }
                                     }
                                 } break;

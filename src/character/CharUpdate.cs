@@ -1,6 +1,7 @@
 using Microsoft.Xna.Framework.Input;
 using ProjectFight.audio;
 using Microsoft.Xna.Framework;
+using ProjectFight.director;
 
 namespace ProjectFight.character {
     /// <summary>
@@ -34,13 +35,13 @@ namespace ProjectFight.character {
                         // Standing friction decays speed by 800 per second and clamps at zero, so
                         // it never overshoots past stopped.
                         if (c.traj.X > 0) {
-                            c.traj.X -= Game1.frameTime * 800f;
+                            c.traj.X -= Game1.frameTime * GameStateManager.FRICTION;
                             if (c.traj.X < 0) {
                                 c.traj.X = 0;
                             }
                         }
                         if (c.traj.X < 0) {
-                            c.traj.X += Game1.frameTime * 800f;
+                            c.traj.X += Game1.frameTime * GameStateManager.FRICTION;
                             if (c.traj.X > 0) {
                                 c.traj.X = 0;
                             }

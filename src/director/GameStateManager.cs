@@ -37,10 +37,10 @@ namespace ProjectFight.director {
 
             RoundMgr.Update();
 
-            // Outside RoundMgr states 4 and 5, a fighter with hp strictly below zero ends the
+            // Outside round-over and match-over, a fighter with hp strictly below zero ends the
             // round; exactly 0 does not. The opponent's index is passed (1-i: 0 gives 1). If both
             // are below zero, EndRound runs twice in one frame, fighter 0 first.
-            if ((RoundMgr.state != 4) && (RoundMgr.state != 5)) {
+            if ((RoundMgr.state != RoundMgr.STATE_ROUND_OVER) && (RoundMgr.state != RoundMgr.STATE_MATCH_OVER)) {
                 for (int i=0;i<2;i++) {
                     if (CharMgr.character[i].hp < 0f) {
                         RoundMgr.EndRound(1-i);
@@ -55,8 +55,8 @@ namespace ProjectFight.director {
 
             // selectedRosterCharacter and selectedBust must be valid indices into the Roster
             // arrays (0 to 3).
-            CharMgr.character[0].Init(new Vector2(-200f, 0f), 1, Roster.rosterCharacter[selectedRosterCharacter[0]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[0]].texture, Roster.rosterCharacter[selectedRosterCharacter[0]].dmgTexture, Roster.rosterBust[selectedBust[0]].texture, Roster.rosterBust[selectedBust[0]].dmgTexture, gamepadIdx[0]);
-            CharMgr.character[1].Init(new Vector2(200f, 0f), 0, Roster.rosterCharacter[selectedRosterCharacter[1]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[1]].texture, Roster.rosterCharacter[selectedRosterCharacter[1]].dmgTexture, Roster.rosterBust[selectedBust[1]].texture, Roster.rosterBust[selectedBust[1]].dmgTexture, gamepadIdx[1]);
+            CharMgr.character[0].Init(new Vector2(-200f, 0f), Character.FACE_RIGHT, Roster.rosterCharacter[selectedRosterCharacter[0]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[0]].texture, Roster.rosterCharacter[selectedRosterCharacter[0]].dmgTexture, Roster.rosterBust[selectedBust[0]].texture, Roster.rosterBust[selectedBust[0]].dmgTexture, gamepadIdx[0]);
+            CharMgr.character[1].Init(new Vector2(200f, 0f), Character.FACE_LEFT, Roster.rosterCharacter[selectedRosterCharacter[1]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[1]].texture, Roster.rosterCharacter[selectedRosterCharacter[1]].dmgTexture, Roster.rosterBust[selectedBust[1]].texture, Roster.rosterBust[selectedBust[1]].dmgTexture, gamepadIdx[1]);
 
             // Fighters start at x -200 and 200, so the camera starts at (0, -300). Zoom -10 is
             // below MapDirector's target of -8, so each round opens by easing in.
@@ -71,8 +71,8 @@ namespace ProjectFight.director {
         /// instead.
         /// </summary>
         internal static void NewRound() {
-            CharMgr.character[0].Init(new Vector2(-200f, 0f), 1, Roster.rosterCharacter[selectedRosterCharacter[0]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[0]].texture, Roster.rosterCharacter[selectedRosterCharacter[0]].dmgTexture, Roster.rosterBust[selectedBust[0]].texture, Roster.rosterBust[selectedBust[0]].dmgTexture, gamepadIdx[0]);
-            CharMgr.character[1].Init(new Vector2(200f, 0f), 0, Roster.rosterCharacter[selectedRosterCharacter[1]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[1]].texture, Roster.rosterCharacter[selectedRosterCharacter[1]].dmgTexture, Roster.rosterBust[selectedBust[1]].texture, Roster.rosterBust[selectedBust[1]].dmgTexture, gamepadIdx[1]);
+            CharMgr.character[0].Init(new Vector2(-200f, 0f), Character.FACE_RIGHT, Roster.rosterCharacter[selectedRosterCharacter[0]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[0]].texture, Roster.rosterCharacter[selectedRosterCharacter[0]].dmgTexture, Roster.rosterBust[selectedBust[0]].texture, Roster.rosterBust[selectedBust[0]].dmgTexture, gamepadIdx[0]);
+            CharMgr.character[1].Init(new Vector2(200f, 0f), Character.FACE_LEFT, Roster.rosterCharacter[selectedRosterCharacter[1]].defIdx, Roster.rosterCharacter[selectedRosterCharacter[1]].texture, Roster.rosterCharacter[selectedRosterCharacter[1]].dmgTexture, Roster.rosterBust[selectedBust[1]].texture, Roster.rosterBust[selectedBust[1]].dmgTexture, gamepadIdx[1]);
 
             ScrollManager.scroll = (CharMgr.character[0].loc + CharMgr.character[1].loc) / 2f + new Vector2(0f, -300f);
             ScrollManager.zoom = -10f;

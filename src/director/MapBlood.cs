@@ -73,7 +73,7 @@ namespace ProjectFight.director {
         public static void AddBlood(Vector2 loc) {
 
             // The sound plays even when every slot is live, in which case no drop is added.
-            ProjectFight.audio.Sound.PlaySpre(1);
+            ProjectFight.audio.Sound.PlaySpre(ProjectFight.audio.Sound.SPRE_SPATTER);
             
             for (int i=0;i<bloodDrop.Length;i++) {
                 if (bloodDrop[i].frame <= 0f) {

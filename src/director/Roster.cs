@@ -1,3 +1,5 @@
+using ProjectFight.character.def;
+
 namespace ProjectFight.director {
     /// <summary>
     /// Fixed tables of selectable fighters and busts, indexed by GameStateManager's selections.
@@ -39,10 +41,10 @@ namespace ProjectFight.director {
             // Array sizes fix the valid selection range at 0 to 3. Adding an entry needs a larger
             // array.
             rosterCharacter = new RosterCharacter[4];
-            rosterCharacter[0] = new RosterCharacter("UK", "blueguy", "blueguy_dmg", 0);
-            rosterCharacter[1] = new RosterCharacter("Murka", "greenguy", "greenguy_dmg", 0);
-            rosterCharacter[2] = new RosterCharacter("Japan", "japanguy", "japanguy_dmg", 0);
-            rosterCharacter[3] = new RosterCharacter("Rus", "rusguy", "rusguy_dmg", 0);
+            rosterCharacter[0] = new RosterCharacter("UK", "blueguy", "blueguy_dmg", CharDefMgr.DEF_BLUE_GUY);
+            rosterCharacter[1] = new RosterCharacter("Murka", "greenguy", "greenguy_dmg", CharDefMgr.DEF_BLUE_GUY);
+            rosterCharacter[2] = new RosterCharacter("Japan", "japanguy", "japanguy_dmg", CharDefMgr.DEF_BLUE_GUY);
+            rosterCharacter[3] = new RosterCharacter("Rus", "rusguy", "rusguy_dmg", CharDefMgr.DEF_BLUE_GUY);
             
             rosterBust = new RosterBust[4];
             rosterBust[0] = new RosterBust("Obama", "bust_obama", "bust_obama_dmg");

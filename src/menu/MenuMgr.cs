@@ -28,7 +28,7 @@ namespace ProjectFight.menu
 		public const int TRANS_OUT = 2;
 		public const int TRANS_ALL_OUT = 3;
 		public const int TRANS_ALL_IN = 4;
-		public static int transState = 0;
+		public static int transState = TRANS_NONE;
 		static int transGoalLevel;
 		static int transGoalMode;
 		
@@ -44,9 +44,9 @@ namespace ProjectFight.menu
 		internal static void Init()
 		{
 			menuLevel = new menu.levels.MenuLevel[TOTAL_MENU_LEVELS];
-			menuLevel[0] = new menu.levels.MainMenu();
-			menuLevel[1] = new menu.levels.SelectFighter();
-			menuLevel[2] = new menu.levels.SelectBust();
+			menuLevel[LEVEL_MAIN] = new menu.levels.MainMenu();
+			menuLevel[LEVEL_SELECT_FIGHTER] = new menu.levels.SelectFighter();
+			menuLevel[LEVEL_SELECT_BUST] = new menu.levels.SelectBust();
 			
 			menuKeys = new MenuKeys[4];
 			for(int i=0;i<menuKeys.Length;i++)
@@ -54,8 +54,8 @@ namespace ProjectFight.menu
 				menuKeys[i] = new MenuKeys(i);
 			}
 			
-			level = 0;
-			menuLevel[0].Init();
+			level = LEVEL_MAIN;
+			menuLevel[LEVEL_MAIN].Init();
 		}
 		
 		public static void Update()
@@ -165,12 +165,12 @@ namespace ProjectFight.menu
 		}
 		internal static void TransitionBackIn()
 		{
-			// Re-enters on fighter select (level 1) and starts fading the black overlay away.
-			level = 1;
-			menuLevel[1].Init();
+			// Re-enters on fighter select and starts fading the black overlay away.
+			level = LEVEL_SELECT_FIGHTER;
+			menuLevel[LEVEL_SELECT_FIGHTER].Init();
 			transState = TRANS_ALL_IN;
 			transFrame = 0;
-			director.GameStateManager.state = 2;
+			director.GameStateManager.state = director.GameStateManager.STATE_MENU;
 		}
 	}
 }

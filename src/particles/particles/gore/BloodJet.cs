@@ -60,7 +60,7 @@ namespace ProjectFight.particles.particles.gore
 			// of life.
 			if(!p.exists)
 			{
-				Sound.PlaySpre(1);
+				Sound.PlaySpre(Sound.SPRE_SPATTER);
 			}
 		}
 		
