@@ -37,7 +37,7 @@ namespace ProjectFight.character
             xCharEdit.Character.Animation anim = ProjectFight.character.def.CharDefMgr.charDefList[c.defIdx].GetAnimation(c.anim.anim);
             xCharEdit.Character.KeyFrame kf = anim.GetKeyFrame(c.anim.key);
             Rectangle dSrc = new Rectangle();
-            Vector2 spriteDest = new Vector2();
+            Vector2 spriteOrigin = new Vector2();
             // anim and kf above are read before this check, so the character's own definition must
             // already be valid.
             if (cDef == null)
@@ -120,11 +120,11 @@ namespace ProjectFight.character
                                 xCharEdit.Character.KeyFrame kf2 = anim2.GetKeyFrame(c.anim.key);
                                 // Same snapping as UpdateLerpedSkeleton, so root parts and
                                 // attached parts move in the same steps.
-                                float tmp = c.anim.frame / kf2.duration;
-                                tmp = (float)((int)((tmp) * kf2.duration)) / (float)kf2.duration;
+                                float progress = c.anim.frame / kf2.duration;
+                                progress = (float)((int)((progress) * kf2.duration)) / (float)kf2.duration;
                                 if (kf2.duration > 8)
                                 {
-                                    tmp = (int)((tmp) * (float)((float)kf2.duration / 2f)) / ((float)kf2.duration / 2f);
+                                    progress = (int)((progress) * (float)((float)kf2.duration / 2f)) / ((float)kf2.duration / 2f);
                                 }
 
                                 Vector2 loc1 = frame.part[i].location;
@@ -138,9 +138,9 @@ namespace ProjectFight.character
                                     loc1.X -= frame.part[i].location.X * 2f;
                                     loc2.X -= otherFrame.part[i].location.X * 2f;
                                 }
-                                l = (xCharEdit.Character.Frame.LerpLoc(loc1, loc2, tmp) * scale) + loc;
-                                r = xCharEdit.Character.Frame.LerpRotation(rot1, rot2, tmp);
-                                s = xCharEdit.Character.Frame.LerpScale(frame.part[i].scaling, otherFrame.part[i].scaling, tmp) * scale;
+                                l = (xCharEdit.Character.Frame.LerpLoc(loc1, loc2, progress) * scale) + loc;
+                                r = xCharEdit.Character.Frame.LerpRotation(rot1, rot2, progress);
+                                s = xCharEdit.Character.Frame.LerpScale(frame.part[i].scaling, otherFrame.part[i].scaling, progress) * scale;
                             }
                         }
                     }
@@ -184,15 +184,15 @@ namespace ProjectFight.character
                                 dSrc = textureSheet.GetSpriteRect(frame.part[i].idx);
                                 // The origin is stored in sheet coordinates, so it is made
                                 // relative to the sprite rectangle.
-                                spriteDest = textureSheet.GetSpriteOrigin(frame.part[i].idx);
-                                spriteDest.X -= dSrc.X;
-                                spriteDest.Y -= dSrc.Y;
+                                spriteOrigin = textureSheet.GetSpriteOrigin(frame.part[i].idx);
+                                spriteOrigin.X -= dSrc.X;
+                                spriteOrigin.Y -= dSrc.Y;
 
                                 if (!flip)
                                 {
                                     // Unflipped sprites are drawn mirrored, so the origin is
                                     // mirrored across the rectangle width to match.
-                                    spriteDest.X = (float)dSrc.Width - spriteDest.X;
+                                    spriteOrigin.X = (float)dSrc.Width - spriteOrigin.X;
                                 }
                             }
                             else
@@ -215,13 +215,13 @@ namespace ProjectFight.character
                             }
                             tex = textureSheet.texture;
                             dSrc = textureSheet.GetSpriteRect(frame.part[i].idx - 256);
-                            spriteDest = textureSheet.GetSpriteOrigin(frame.part[i].idx - 256);
-                            spriteDest.X -= dSrc.X;
-                            spriteDest.Y -= dSrc.Y;
+                            spriteOrigin = textureSheet.GetSpriteOrigin(frame.part[i].idx - 256);
+                            spriteOrigin.X -= dSrc.X;
+                            spriteOrigin.Y -= dSrc.Y;
 
                             if (!flip)
                             {
-                                spriteDest.X = (float)dSrc.Width - spriteDest.X;
+                                spriteOrigin.X = (float)dSrc.Width - spriteOrigin.X;
                             }
                         }
                         else
@@ -246,7 +246,7 @@ namespace ProjectFight.character
                             dSrc,
                             color,
                             r,
-                            spriteDest, 
+                            spriteOrigin, 
                             s,  
                             flip ? SpriteEffects.None : SpriteEffects.FlipHorizontally, 1.0f);
                         }
@@ -264,15 +264,15 @@ namespace ProjectFight.character
             xCharEdit.Character.Animation anim = ProjectFight.character.def.CharDefMgr.charDefList[c.defIdx].GetAnimation(c.anim.anim);
             xCharEdit.Character.KeyFrame kf = anim.GetKeyFrame(c.anim.key);
 
-            float tmp = c.anim.frame / kf.duration;
+            float progress = c.anim.frame / kf.duration;
             //snap to the nearest frame
-            tmp = (float)((int)((tmp) * kf.duration)) / (float)kf.duration;
+            progress = (float)((int)((progress) * kf.duration)) / (float)kf.duration;
             //if we have a ton of frames, lets snap to a lower unit to make it feel arcadier
             if (kf.duration > 8)
             {
                 // Long keyframes step in units of two frames, e.g. duration 10 gives fractions 0,
                 // 0.2, 0.4 and so on.
-                tmp = (int)((tmp) * (float)((float)kf.duration / 2f)) / ((float)kf.duration / 2f);
+                progress = (int)((progress) * (float)((float)kf.duration / 2f)) / ((float)kf.duration / 2f);
             }
 
             for (int i = 0; i < frame.GetPartArray().Length; i++)
@@ -315,9 +315,9 @@ namespace ProjectFight.character
                             loc1.X -= frame.part[i].location.X * 2f;
                             loc2.X -= otherFrame.part[i].location.X * 2f;
                         }
-                        frame.part[i].drawLoc = xCharEdit.Character.Frame.LerpLoc(loc1, loc2, tmp);
-                        frame.part[i].drawRotation = xCharEdit.Character.Frame.LerpRotation(rot1, rot2, tmp);
-                        frame.part[i].drawScale = xCharEdit.Character.Frame.LerpScale(frame.part[i].scaling, otherFrame.part[i].scaling, tmp);
+                        frame.part[i].drawLoc = xCharEdit.Character.Frame.LerpLoc(loc1, loc2, progress);
+                        frame.part[i].drawRotation = xCharEdit.Character.Frame.LerpRotation(rot1, rot2, progress);
+                        frame.part[i].drawScale = xCharEdit.Character.Frame.LerpScale(frame.part[i].scaling, otherFrame.part[i].scaling, progress);
 
                         //morph weapon offsets as well
                         if (frame.part[i].parent > -1)
@@ -335,13 +335,13 @@ namespace ProjectFight.character
                                 loc22.X -= otherFrame.part[i].parentLocOffset.X * 2f;
                             }
                             
-                            frame.part[i].drawParentLocOffset = loc12 + ((loc22 - loc12) * tmp);
+                            frame.part[i].drawParentLocOffset = loc12 + ((loc22 - loc12) * progress);
                             float diff = (rot22 - rot12);
                             // Takes the shorter way round, e.g. 0.1 to 6.2 becomes a difference of
                             // about -0.18 instead of 6.1.
                             for (; diff > 3.14f; diff -= 6.28f) { }
                             for (; diff < -3.14f; diff += 6.28f) { }
-                            frame.part[i].drawParentRotationOffset = rot12 + (diff * tmp);
+                            frame.part[i].drawParentRotationOffset = rot12 + (diff * progress);
                         }
                     }
                 }

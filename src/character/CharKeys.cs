@@ -137,12 +137,11 @@ namespace ProjectFight.character
                 keyUp = true;
             }
 
-            // A stick push counts as a press when it crosses the 0.3 dead zone; the attack and
-            // bump names here are just left and right presses.
-            bool attackPress = (currentGamepadState.ThumbSticks.Left.X < -.3f && pgs.ThumbSticks.Left.X >= -.3f);
-            bool bumpPress = (currentGamepadState.ThumbSticks.Left.X > .3f && pgs.ThumbSticks.Left.X <= .3f);
+            // A stick push counts as a press when it crosses the 0.3 dead zone.
+            bool leftPress = (currentGamepadState.ThumbSticks.Left.X < -.3f && pgs.ThumbSticks.Left.X >= -.3f);
+            bool rightPress = (currentGamepadState.ThumbSticks.Left.X > .3f && pgs.ThumbSticks.Left.X <= .3f);
 
-            bool dartPress = (currentGamepadState.ThumbSticks.Left.Y < -.3f && pgs.ThumbSticks.Left.Y >= -.3f);
+            bool downPress = (currentGamepadState.ThumbSticks.Left.Y < -.3f && pgs.ThumbSticks.Left.Y >= -.3f);
 
             // Keyboard input is added on top of the gamepad: pad 0 gets D R F G with Q W E, pad 1
             // gets the arrows with L ; '.
@@ -167,15 +166,15 @@ namespace ProjectFight.character
 
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.D) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.D))
 				{
-					attackPress = true;
+					leftPress = true;
 				}
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.G) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.G))
 				{
-					bumpPress = true;
+					rightPress = true;
 				}
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.F) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.F))
 				{
-					dartPress = true;
+					downPress = true;
 				}
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.Q) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.Q))
 				{ 
@@ -211,15 +210,15 @@ namespace ProjectFight.character
 
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.Left) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.Left))
 				{
-					attackPress = true;
+					leftPress = true;
 				}
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.Right) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.Right))
 				{
-					bumpPress = true;
+					rightPress = true;
 				}
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.Down) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.Down))
 				{
-					dartPress = true;
+					downPress = true;
 				}
 				if (ProjectFight.menu.KeyboardMgr.ks.IsKeyDown(Keys.L) && !ProjectFight.menu.KeyboardMgr.pks.IsKeyDown(Keys.L))
 				{
@@ -238,15 +237,15 @@ namespace ProjectFight.character
             int keyCode = -1;
             // Left while facing left or right while facing right counts as toward; down beats both
             // as it is checked last.
-            if ((bumpPress && c.face == Character.FACE_RIGHT) || (attackPress && c.face == Character.FACE_LEFT))
+            if ((rightPress && c.face == Character.FACE_RIGHT) || (leftPress && c.face == Character.FACE_LEFT))
             {
                 keyCode = KEY_TOWARD;
             }
-            if ((bumpPress && c.face == Character.FACE_LEFT) || (attackPress && c.face == Character.FACE_RIGHT))
+            if ((rightPress && c.face == Character.FACE_LEFT) || (leftPress && c.face == Character.FACE_RIGHT))
             {
                 keyCode = KEY_AWAY;
             }
-            if (dartPress)
+            if (downPress)
             {
                 keyCode = KEY_DOWN;
             }

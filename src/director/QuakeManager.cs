@@ -5,7 +5,7 @@ namespace ProjectFight.director {
     public class QuakeManager {
         public static float quake;
 
-        internal static void SetQuake(float quakeVal, Vector2 vector2) {
+        internal static void SetQuake(float quakeVal, Vector2 loc) {
             // A weaker quake never shortens a stronger one.
             if (quakeVal > quake) {
                 quake = quakeVal;
