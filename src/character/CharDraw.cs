@@ -34,12 +34,8 @@ namespace ProjectFight.character
 
         public void DrawCharacter(Vector2 loc, float scale, int face, int frameIdx, bool preview, float alpha, xCharEdit.Character.CharDef cDef, bool actor, bool selected, int next, bool print)
         {
-            xCharEdit.Character.Animation anim = ProjectFight.character.def.CharDefMgr.charDefList[c.defIdx].GetAnimation(c.anim.anim);
-            xCharEdit.Character.KeyFrame kf = anim.GetKeyFrame(c.anim.key);
             Rectangle dSrc = new Rectangle();
             Vector2 spriteOrigin = new Vector2();
-            // anim and kf above are read before this check, so the character's own definition must
-            // already be valid.
             if (cDef == null)
             {
                 return;
@@ -121,10 +117,10 @@ namespace ProjectFight.character
                                 // Same snapping as UpdateLerpedSkeleton, so root parts and
                                 // attached parts move in the same steps.
                                 float progress = c.anim.frame / kf2.duration;
-                                progress = (float)((int)((progress) * kf2.duration)) / (float)kf2.duration;
+                                progress = (int)(progress * kf2.duration) / (float)kf2.duration;
                                 if (kf2.duration > 8)
                                 {
-                                    progress = (int)((progress) * (float)((float)kf2.duration / 2f)) / ((float)kf2.duration / 2f);
+                                    progress = (int)(progress * (kf2.duration / 2f)) / (kf2.duration / 2f);
                                 }
 
                                 Vector2 loc1 = frame.part[i].location;
@@ -192,7 +188,7 @@ namespace ProjectFight.character
                                 {
                                     // Unflipped sprites are drawn mirrored, so the origin is
                                     // mirrored across the rectangle width to match.
-                                    spriteOrigin.X = (float)dSrc.Width - spriteOrigin.X;
+                                    spriteOrigin.X = dSrc.Width - spriteOrigin.X;
                                 }
                             }
                             else
@@ -221,7 +217,7 @@ namespace ProjectFight.character
 
                             if (!flip)
                             {
-                                spriteOrigin.X = (float)dSrc.Width - spriteOrigin.X;
+                                spriteOrigin.X = dSrc.Width - spriteOrigin.X;
                             }
                         }
                         else
@@ -231,7 +227,7 @@ namespace ProjectFight.character
                         
                         // Later parts draw brighter: part 0 at 0.2, part 6 at 0.7, and from part
                         // 10 up it is capped at 1.
-                        float colorVal = ((float)i / 12f) + .2f;
+                        float colorVal = i / 12f + .2f;
                         if (colorVal > 1f) { colorVal = 1f; }
                         color = new Color(colorVal, colorVal, colorVal, alpha);
 
@@ -266,13 +262,13 @@ namespace ProjectFight.character
 
             float progress = c.anim.frame / kf.duration;
             //snap to the nearest frame
-            progress = (float)((int)((progress) * kf.duration)) / (float)kf.duration;
+            progress = (int)(progress * kf.duration) / (float)kf.duration;
             //if we have a ton of frames, lets snap to a lower unit to make it feel arcadier
             if (kf.duration > 8)
             {
                 // Long keyframes step in units of two frames, e.g. duration 10 gives fractions 0,
                 // 0.2, 0.4 and so on.
-                progress = (int)((progress) * (float)((float)kf.duration / 2f)) / ((float)kf.duration / 2f);
+                progress = (int)(progress * (kf.duration / 2f)) / (kf.duration / 2f);
             }
 
             for (int i = 0; i < frame.GetPartArray().Length; i++)

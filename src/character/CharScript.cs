@@ -136,7 +136,7 @@ namespace ProjectFight.character {
                             break;
                         case 15:
                             // The parameter is in tenths, so a value of 25 gives a quake of 2.5.
-                            ProjectFight.director.QuakeManager.SetQuake((float)scriptCommand.iParam / 10f,c.loc);
+                            ProjectFight.director.QuakeManager.SetQuake(scriptCommand.iParam / 10f,c.loc);
                             break;
                         case 0:
                             c.JoyJump();

@@ -102,10 +102,9 @@ namespace ProjectFight.character {
 
                         int type = p.idx - 1000;
 
-                        Vector2 traj = new Vector2();
                         // Particle velocity is set by facing and rotation and scaled by the part's
                         // X scale.
-                        traj = ParticleManager.GetTrajFromFaceRot(face, rot) * (sca.X);
+                        Vector2 traj = ParticleManager.GetTrajFromFaceRot(face, rot) * sca.X;
 
                         switch (type) {
                             case Triggers.TRIGGER_STEP:

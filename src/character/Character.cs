@@ -109,8 +109,6 @@ namespace ProjectFight.character
             this.defIdx = defIdx;
             this.hp = this.maxHP;
             dyingFrame = 0f;
-            //Find the character definition defIdx
-            xCharEdit.Character.CharDef def = CharDefMgr.charDefList[defIdx];
             //Get reference indexes of all textures used
             draw.texIdx      = Textures.GetTextureIdx(texture);
             draw.dmgTexIdx   = Textures.GetTextureIdx(dmgTexture);
