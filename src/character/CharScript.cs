@@ -28,9 +28,6 @@ namespace ProjectFight.character {
         /// </summary>
         public int lastKey;
 
-        /// <summary>
-        /// Holds only the default false in the code shown.
-        /// </summary>
         public bool rollGotoFrame;
 
         public const int CHARGE_NONE = 0;
@@ -57,8 +54,7 @@ namespace ProjectFight.character {
             if (charKeys.keyAttack) {
                 lastKey = GOTOKEY_ATTACK;
             }
-            // Attack with down maps to GOTOKEY_UPPER and attack with up maps to GOTOKEY_LOWER; the
-            // key names are crossed on purpose in the code as it stands.
+            // Attack with down maps to GOTOKEY_UPPER and attack with up to GOTOKEY_LOWER.
             if (charKeys.keyAttack && charKeys.keyDown) {
                 lastKey = GOTOKEY_UPPER;
             }
@@ -318,8 +314,8 @@ namespace ProjectFight.character {
                             break;
                         case 1:
                             c.anim.SetAnimation(scriptCommand.sParam);
-                            // Set to -1 after changing animation, presumably so the animator's
-                            // next step lands on key 0.
+                            // Set to -1 after changing animation, so the animator's next step
+                            // lands on key 0.
                             c.anim.key = -1;
                             break;
                         case 2:
